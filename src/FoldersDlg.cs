@@ -76,6 +76,7 @@ namespace GUILib
             this.m_ultraListView.Text = "ultraListView";
             this.m_ultraListView.View = Infragistics.Win.UltraWinListView.UltraListViewStyle.Details;
             this.m_ultraListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.m_ultraListView_MouseDoubleClick);
+            this.m_ultraListView.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.FoldersDlg_HelpRequested);
             // 
             // panel2
             // 
@@ -97,6 +98,7 @@ namespace GUILib
             this.m_btnCancel.Size = new System.Drawing.Size(102, 28);
             this.m_btnCancel.TabIndex = 1;
             this.m_btnCancel.Text = "Cancel";
+            this.m_btnCancel.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.FoldersDlg_HelpRequested);
             // 
             // m_btnOK
             // 
@@ -107,6 +109,7 @@ namespace GUILib
             this.m_btnOK.Size = new System.Drawing.Size(102, 28);
             this.m_btnOK.TabIndex = 0;
             this.m_btnOK.Text = "OK";
+            this.m_btnOK.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.FoldersDlg_HelpRequested);
             this.m_btnOK.Click += new System.EventHandler(this.m_btnOK_Click);
             // 
             // m_btnHelp
@@ -117,6 +120,7 @@ namespace GUILib
             this.m_btnHelp.Size = new System.Drawing.Size(102, 28);
             this.m_btnHelp.TabIndex = 2;
             this.m_btnHelp.Text = "Help";
+            this.m_btnHelp.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.FoldersDlg_HelpRequested);
             this.m_btnHelp.Click += new System.EventHandler(this.m_btnHelp_Click);
             // 
             // FoldersDlg

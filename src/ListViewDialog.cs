@@ -243,6 +243,21 @@ namespace GUILib
             }
         }
 
+        private void ListViewDialog_Load(object sender, EventArgs e)
+        {
+            if (this.m_setting != null)
+            {
+                Point location;
+                Size size;
+                m_setting.Load(out location, out size);
+                // An empty point or size means nothing is stored, and the designer values stay.
+                if (!location.IsEmpty)
+                    this.Location = location;
+                if (!size.IsEmpty)
+                    this.Size = size;
+            }
+        }
+
         /// <summary>
         /// This is null unless OK was accepted with a selected item.
         /// </summary>
@@ -334,6 +349,7 @@ namespace GUILib
             this.m_ultraListView.View = Infragistics.Win.UltraWinListView.UltraListViewStyle.List;
             this.m_ultraListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.ultraListView_MouseDoubleClick);
             this.m_ultraListView.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.ultraListView_HelpRequested);
+            this.m_ultraListView.ItemSettings.SelectionType = Infragistics.Win.UltraWinListView.SelectionType.Single;
             // 
             // ListViewDialog
             // 
@@ -350,6 +366,7 @@ namespace GUILib
             this.Name = "ListViewDialog";
             this.Text = "ListViewDialog";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ListViewDialog_FormClosing);
+            this.Load += new System.EventHandler(this.ListViewDialog_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_ultraListView)).EndInit();
             this.ResumeLayout(false);
 

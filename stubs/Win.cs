@@ -36,7 +36,23 @@ namespace Infragistics.Win
 
 namespace Infragistics.Win.Misc
 {
-    public class UltraButton : Button { }
+    /// <summary>
+    /// A button whose Click handlers run before the form gets its DialogResult, as on Windows:
+    /// Mono's Button hands the form the result first, which closes a modal form at once.
+    /// </summary>
+    public class UltraButton : Button
+    {
+        protected override void OnClick(EventArgs e)
+        {
+            DialogResult result = DialogResult;
+            DialogResult = DialogResult.None;
+            base.OnClick(e);
+            DialogResult = result;
+            Form form = FindForm();
+            if (form != null && result != DialogResult.None)
+                form.DialogResult = result;
+        }
+    }
 }
 
 namespace Infragistics.Win.UltraWinEditors
