@@ -13,7 +13,7 @@ using Xunit;
 static class Driver
 {
     /// <summary>Shows the dialog and, from another thread, has it run one step every 150 ms; once
-    /// the steps are done every open window is closed, so no test is left waiting.</summary>
+    /// the steps are done every open window is closed with Abort, so no test is left waiting.</summary>
     public static DialogResult ShowDriven(Form dialog, params Action[] steps)
     {
         Exception failure = null;
@@ -25,7 +25,7 @@ static class Driver
         all.Add(delegate
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToList())
-                form.Close();
+                form.DialogResult = DialogResult.Abort;
         });
         dialog.Shown += delegate
         {
