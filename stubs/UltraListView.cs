@@ -63,8 +63,6 @@ namespace Infragistics.Win.UltraWinListView
 
         internal UltraListViewSubItemColumnsCollection(ListView owner) { m_owner = owner; }
 
-        public int Count { get { return m_owner.Columns.Count - 1; } }
-
         public UltraListViewSubItemColumn this[int index] { get { return (UltraListViewSubItemColumn)m_owner.Columns[index + 1]; } }
 
         public UltraListViewSubItemColumn Add(string text)
@@ -115,7 +113,7 @@ namespace Infragistics.Win.UltraWinListView
 
         internal UltraListViewItemsCollection(UltraListView owner) { m_owner = owner; }
 
-        public UltraListViewItem Add(UltraListViewItem item)
+        public void Add(UltraListViewItem item)
         {
             item.Text = m_owner.MainColumn.Show(item.Value);
             for (int i = 0; i < item.m_subItems.Length; i++)
@@ -131,7 +129,6 @@ namespace Infragistics.Win.UltraWinListView
                 item.ImageIndex = 0;
             }
             ((ListView)m_owner).Items.Add(item);
-            return item;
         }
     }
 

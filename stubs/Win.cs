@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
-    public enum DefaultableBoolean { Default, True, False }
+    public enum DefaultableBoolean { True, False }
 
     /// <summary>Draw phases are flags; a draw filter names the ones it wants by value.</summary>
     [Flags]

@@ -87,32 +87,47 @@ public class DialogTests : IDisposable
         }
     }
 
+    /// <summary>Presses OK with no row selected, checks that the error box with the caption
+    /// came up and the dialog stayed open, then closes it and checks it closed with Cancel.</summary>
+    static void AssertOKWithNoSelectionShowsTheErrorAndStaysOpen(Form dialog, string caption, Action close)
+    {
+        string errorBox = null;
+        bool openAfterError = false;
+        DialogResult result = ShowDriven(dialog,
+            () => Button(dialog, "OK").PerformClick(),
+            () =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().Last();
+                errorBox = box.Text;
+                box.Close();
+            },
+            () =>
+            {
+                openAfterError = dialog.Visible;
+                close();
+            });
+        Assert.Equal(caption, errorBox);
+        Assert.True(openAfterError);
+        Assert.Equal(DialogResult.Cancel, result);
+    }
+
+    static void DoubleClick(ListView list, int row)
+    {
+        Rectangle bounds = list.Items[row].Bounds;
+        Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, bounds.X + 5, bounds.Y + 5, 0));
+    }
+
     [Fact]
     public void FoldersDlgOKWithNoSelectionShowsTheErrorAndStaysOpenUntilEscape()
     {
         Setting setting = new Setting();
         using (FoldersDlg dialog = NewFoldersDlg(setting))
         {
-            string errorBox = null;
-            bool openAfterError = false;
-            DialogResult result = ShowDriven(dialog,
-                () => Button(dialog, "OK").PerformClick(),
-                () =>
-                {
-                    Form box = Application.OpenForms.Cast<Form>().Last();
-                    errorBox = box.Text;
-                    box.Close();
-                },
-                () =>
-                {
-                    openAfterError = dialog.Visible;
-                    dialog.Location = new Point(60, 70);
-                    Call(dialog, "ProcessDialogKey", Keys.Escape);
-                });
-
-            Assert.Equal("No folder", errorBox);
-            Assert.True(openAfterError);
-            Assert.Equal(DialogResult.Cancel, result);
+            AssertOKWithNoSelectionShowsTheErrorAndStaysOpen(dialog, "No folder", () =>
+            {
+                dialog.Location = new Point(60, 70);
+                Call(dialog, "ProcessDialogKey", Keys.Escape);
+            });
             Assert.Null(dialog.SelectedFolder);
             Assert.Equal(2, setting.Saves);
             Assert.Equal(new Point(60, 70), setting.Location);
@@ -130,14 +145,12 @@ public class DialogTests : IDisposable
                 () =>
                 {
                     list.Items[0].Selected = true;
-                    Rectangle row = list.Items[1].Bounds;
-                    Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, row.X + 5, row.Y + 5, 0));
+                    DoubleClick(list, 1);
                 },
                 () =>
                 {
                     openAfterMiss = dialog.Visible;
-                    Rectangle row = list.Items[0].Bounds;
-                    Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, row.X + 5, row.Y + 5, 0));
+                    DoubleClick(list, 0);
                 });
 
             Assert.True(openAfterMiss);
@@ -194,25 +207,7 @@ public class DialogTests : IDisposable
     {
         using (ListViewDialog dialog = NewListViewDialog(null))
         {
-            string errorBox = null;
-            bool openAfterError = false;
-            DialogResult result = ShowDriven(dialog,
-                () => Button(dialog, "OK").PerformClick(),
-                () =>
-                {
-                    Form box = Application.OpenForms.Cast<Form>().Last();
-                    errorBox = box.Text;
-                    box.Close();
-                },
-                () =>
-                {
-                    openAfterError = dialog.Visible;
-                    Button(dialog, "Cancel").PerformClick();
-                });
-
-            Assert.Equal("Error", errorBox);
-            Assert.True(openAfterError);
-            Assert.Equal(DialogResult.Cancel, result);
+            AssertOKWithNoSelectionShowsTheErrorAndStaysOpen(dialog, "Error", () => Button(dialog, "Cancel").PerformClick());
             Assert.Null(dialog.SelectedFolder);
         }
     }
@@ -226,8 +221,7 @@ public class DialogTests : IDisposable
             DialogResult result = ShowDriven(dialog, () =>
             {
                 list.Items[1].Selected = true;
-                Rectangle row = list.Items[1].Bounds;
-                Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, row.X + 5, row.Y + 5, 0));
+                DoubleClick(list, 1);
             });
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal("beta", dialog.SelectedFolder.Name);
