@@ -235,8 +235,8 @@ namespace GUILib
                 }
                 i++;
             }
-            // With zero or one column no rows are added.
-            if (columns.Count > 1)
+            // With no column no rows are added.
+            if (columns.Count > 0)
             {
                 foreach (DirectoryInfo di in list)
                 {
@@ -288,7 +288,7 @@ namespace GUILib
                             item.Value = di.Name;
                             break;
                     }
-                    item.Key = di.Name;
+                    item.Key = di.FullName;
                     // The DirectoryInfo is read back from Tag when OK is clicked.
                     item.Tag = di;
                     m_ultraListView.Items.Add(item);

@@ -268,6 +268,7 @@ namespace GUILib
                     e.Graphics.DrawString(width.ToString(), comboBoxWeight.Font, Brushes.Black, e.Bounds.X, e.Bounds.Y);
 					// The line starts 20 pixels in so that it clears the number.
 					e.Graphics.DrawLine(pen,e.Bounds.Left+20,e.Bounds.Top+e.Bounds.Height/2,e.Bounds.Right-10,e.Bounds.Top+e.Bounds.Height/2);
+					pen.Dispose();
 
 					if ((e.State & System.Windows.Forms.DrawItemState.Disabled) == 0)
 					{
@@ -291,6 +292,7 @@ namespace GUILib
 					// above. Only the colour and width are shared.
 					pen.DashStyle = (DashStyle) Enum.Parse(typeof(DashStyle),comboBoxStyle.Items[e.Index].ToString(),true);
 					e.Graphics.DrawLine(pen,e.Bounds.Left+5,e.Bounds.Top+e.Bounds.Height/2,e.Bounds.Right-5,e.Bounds.Top+e.Bounds.Height/2);
+					pen.Dispose();
 
 					if ((e.State & System.Windows.Forms.DrawItemState.Disabled) == 0)
 					{

@@ -118,7 +118,7 @@ namespace GUILib
                 i++;
             }
 
-            if (columns.Count > 1)
+            if (columns.Count > 0)
             {
                 foreach (DirectoryInfo di in list.Keys)
                 {
@@ -157,7 +157,7 @@ namespace GUILib
                         default: item.Value = list[di];
                             break;
                     }
-                    item.Key = di.Name;
+                    item.Key = di.FullName;
                     // OK reads the DirectoryInfo back from Tag to produce SelectedFolder.
                     item.Tag = di;
 

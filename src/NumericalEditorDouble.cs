@@ -56,7 +56,7 @@ namespace GUILib
                 if (this.ValidateValue(value))
                 {
                     m_currentValue = value;
-                    this.Text = this.CurrentValue.ToString();
+                    this.Text = this.CurrentValue.ToString("R");
                 }
             }
         }
@@ -85,7 +85,7 @@ namespace GUILib
             }
             
             // Writing Text raises TextChanged again, which then succeeds and ends the loop.
-            this.Text = this.m_currentValue.ToString();
+            this.Text = this.m_currentValue.ToString("R");
         }
 
 

@@ -106,7 +106,8 @@ namespace Infragistics.Win.UltraWinListView
         public UIElement UIElement { get { return new UIElement(Bounds); } }
     }
 
-    /// <summary>Adds each item with its value and sub-item values shown through their columns.</summary>
+    /// <summary>Adds each item with its value and sub-item values shown through their columns.
+    /// An item's key must not be in the list already.</summary>
     public class UltraListViewItemsCollection
     {
         private readonly UltraListView m_owner;
@@ -115,6 +116,8 @@ namespace Infragistics.Win.UltraWinListView
 
         public void Add(UltraListViewItem item)
         {
+            if (!String.IsNullOrEmpty(item.Key) && ((ListView)m_owner).Items.ContainsKey(item.Key))
+                throw new ArgumentException("An item with the key '" + item.Key + "' is already in the list.");
             item.Text = m_owner.MainColumn.Show(item.Value);
             for (int i = 0; i < item.m_subItems.Length; i++)
                 item.SubItems.Add(m_owner.SubItemColumns[i].Show(item.m_subItems[i].Value));

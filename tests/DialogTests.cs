@@ -16,7 +16,7 @@ public class DialogTests : IDisposable
 
     public DialogTests()
     {
-        m_folders = new[] { "alpha", "beta" }.Select(name => m_root.CreateSubdirectory(name)).ToList();
+        m_folders = new[] { "alpha", "beta", "alpha/beta" }.Select(name => m_root.CreateSubdirectory(name)).ToList();
     }
 
     public void Dispose() { m_root.Delete(true); }
@@ -84,6 +84,21 @@ public class DialogTests : IDisposable
             Assert.Equal(new[] { "beta", DateText(m_folders[1].LastWriteTime), m_folders[1].FullName }, row);
             Assert.Equal(new Rectangle(40, 30, 500, 300), bounds);
             Assert.Equal(1, setting.Saves);
+        }
+    }
+
+    [Fact]
+    public void BothDialogsListEveryFolderUnderASingleColumnThoughTwoShareAName()
+    {
+        using (FoldersDlg folders = new FoldersDlg(m_folders, new Dictionary<FoldersDlg.FOLDER_COLUMNS, string> { { FoldersDlg.FOLDER_COLUMNS.NAME, "Folder" } },
+            null, null, null, "guide.chm", 42))
+        using (Bitmap image = new Bitmap(16, 16))
+        using (ListViewDialog list = new ListViewDialog(m_folders.ToDictionary(d => d, d => d.CreationTime),
+            new Dictionary<ListViewDialog.LISTVIEW_COLUMNS, string> { { ListViewDialog.LISTVIEW_COLUMNS.NAME, "Folder" } }, image, null, null, null, "list.chm", 7))
+        {
+            string[] names = { "alpha", "beta", "beta" };
+            Assert.Equal(names, Find<ListView>(folders).Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.Equal(names, Find<ListView>(list).Items.Cast<ListViewItem>().Select(i => i.Text));
         }
     }
 
