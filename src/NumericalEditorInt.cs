@@ -62,7 +62,7 @@ namespace GUILib
                 
                 // The int is widened to double only to reuse the range check; setting Text then
                 // raises TextChanged, which parses it back to the same value.
-                if (this.ValidateValue((double)value))
+                if (this.ValidateValue(value))
                 {
                     m_currentValue = value;
                     this.Text = this.CurrentValue.ToString();
@@ -74,7 +74,7 @@ namespace GUILib
         {
             this.SuspendLayout();
                         
-            this.TextChanged += new System.EventHandler(NumericalEditorDouble_TextChanged);
+            this.TextChanged += new System.EventHandler(NumericalEditorInt_TextChanged);
             
             this.ResumeLayout(false);    
 
@@ -82,9 +82,9 @@ namespace GUILib
 
        
 
-        private void NumericalEditorDouble_TextChanged(object sender, EventArgs e)
+        private void NumericalEditorInt_TextChanged(object sender, EventArgs e)
         {
-            int testDouble;
+            int testInt;
             //keep cursor at location into edit 
             int textChangingMark= this.SelectionStart;
          
@@ -92,7 +92,7 @@ namespace GUILib
             // box and retype.
             if (string.IsNullOrEmpty(this.Text))
             {
-                testDouble = 0;
+                testInt = 0;
                 if (this.ValidateValue(0.0))
                 {
                     m_currentValue = 0;
@@ -107,9 +107,9 @@ namespace GUILib
             }
             else
             {
-                if (this.ValidateValue(Text, out testDouble))
+                if (this.ValidateValue(Text, out testInt))
                 {
-                    m_currentValue = testDouble;
+                    m_currentValue = testInt;
                     return;
                 }
                 else
