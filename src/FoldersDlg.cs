@@ -369,8 +369,7 @@ namespace GUILib
         {
             if (e.Button == MouseButtons.Left)
             {
-                int clicks = e.Clicks;
-                if (clicks >= 2)
+                if (e.Clicks >= 2)
                 {
                     if (m_ultraListView.SelectedItems.Count > 0)
                     {

@@ -129,8 +129,8 @@ namespace GUILib
                         // Each sub item's value is chosen by the Tag of the sub column at the same
                         // index, so the values line up with the headers whatever order the columns
                         // were given in.
-                        LISTVIEW_COLUMNS columnPos = (LISTVIEW_COLUMNS) m_ultraListView.SubItemColumns[j].Tag;
-                        switch (columnPos)
+                        LISTVIEW_COLUMNS column = (LISTVIEW_COLUMNS) m_ultraListView.SubItemColumns[j].Tag;
+                        switch (column)
                         {
                             case LISTVIEW_COLUMNS.NAME: subItems[j].Value = di.Name;
                                 break;
@@ -180,9 +180,7 @@ namespace GUILib
         {
             if (e.Button == MouseButtons.Left)
             {
-                int nClicks = e.Clicks;
-
-                if (nClicks >= 2 && m_ultraListView.SelectedItems.Count > 0)
+                if (e.Clicks >= 2 && m_ultraListView.SelectedItems.Count > 0)
                 {
                     UltraListViewItem aItem = m_ultraListView.SelectedItems[0];
 
